@@ -79,6 +79,113 @@ public static class Scenes {
 		Label("Loading", null, "Loading...").gameObject.AddComponent<LoadinBehaviour>().googleAnalytics = Make<GoogleAnalyticsV3>("GoogleAnalytics");
 	}
 
+	/// <summary>
+	/// Each mission has its start, its briefing and an inactive members group under an AIManager,
+	/// with the enemies in a row ahead of the start, in the line of fire.
+	/// </summary>
 	static void Mission () {
+		GameManager game = Make<GameManager>("GameManager");
+		game.adObject = Make("AdObject");
+		game.touchInterpolation = 10f;
+		game.sniperAudioSource = game.gameObject.AddComponent<AudioSource>();
+		game.levelFail = Clip("level_fail");
+		game.levelClear = Clip("level_clear");
+		GameObject player = Make("Player");
+		player.AddComponent<Camera>();
+		player.AddComponent<Animator>();
+		player.AddComponent<AnimationBehaviour>();
+		player.AddComponent<PlayerBehaviour>();
+		game.mainPlayer = player.transform;
+		game.actionCamera = Make("ActionCamera", null, false);
+		game.briefingCam = Make("BriefingCamera");
+		game.level1_Env = Make("Level1_Env");
+		game.level2_Env = Make("Level2_Env", null, false);
+		game.level5_Env = Make("Level5_Env", null, false);
+		game.level3_SecondPhase = Make("Level3_SecondPhase", null, false);
+		game.level4_SecondPhase = Make("Level4_SecondPhase", null, false);
+
+		game.mainUIPanel = Make("MainUIPanel");
+		game.bulletNumber = Label("Bullets", game.mainUIPanel, "");
+		game.enemyNumber = Label("Enemies", game.mainUIPanel, "");
+		game.gameTime = Label("Time", game.mainUIPanel, "");
+		game.healthSlider = Make<UISlider>("Health", game.mainUIPanel);
+		game.fillAmount = Make<UISprite>("Fill", game.mainUIPanel);
+		game.myTouchController = Make<TouchController>("TouchController");
+		game.backgroundPanel = Panel("BackgroundPanel", "");
+		game.pausePanel = Panel("PausePanel", "Paused  Resume  MainMenu");
+		game.clearPanel = Panel("ClearPanel", "Mission clear  MainMenu  Next  Replay");
+		game.failPanel = Panel("FailPanel", "Mission failed  MainMenu  Replay");
+		game.comingSoonPanel = Panel("ComingSoonPanel", "More missions coming soon  MainMenu");
+		game.blackPanel = Make("BlackPanel", null, false);
+		game.levelClearLabel = Label("LevelClearLabel", null, "Level clear", false).gameObject;
+		game.levelFailLabel = Label("LevelFailLabel", null, "You are dead", false).gameObject;
+		game.TimeUpLabel = Label("TimeUpLabel", null, "Time up", false).gameObject;
+		game.outOfAmmoLabel = Label("OutOfAmmoLabel", null, "Out of ammo", false).gameObject;
+
+		game.initPos = new Transform[5];
+		game.levelMemebers = new GameObject[5];
+		game.missionBriefingPanels = new GameObject[5];
+		game.cameraBezier = new GameObject[5];
+		game.briefSounds = new AudioSource[5];
+		for (int i = 0; i < 5; i++) {
+			Vector3 start = new Vector3(i * 1000f, 0f, 0f);
+			game.initPos[i] = Make("InitPos" + (i + 1)).transform;
+			game.initPos[i].position = start;
+			GameObject members = Make("Level" + (i + 1) + "_Members", null, false);
+			members.AddComponent<AIManager>().currentMission = i + 1;
+			for (int k = 0; k < enemyCounts[i]; k++) {
+				Enemy("Enemy" + (k + 1), members, start + new Vector3(0f, 0f, 20f + 5f * k));
+			}
+			if (i == 1 || i == 2) {
+				Bomb(i == 1 ? "Courier" : "Marine", members, start);
+			}
+			game.levelMemebers[i] = members;
+			game.missionBriefingPanels[i] = Label("Briefing" + (i + 1), null, "Mission " + (i + 1) + " briefing  Skip", false).gameObject;
+			game.cameraBezier[i] = Make("CameraBezier" + (i + 1), null, false);
+			game.briefSounds[i] = Make<AudioSource>("BriefSound" + (i + 1));
+		}
+		Vehicle(game.level5_Env, game.initPos[4].position);
+	}
+
+	/// <summary>
+	/// The bomb trigger and an "AIPlayer" that heads for it after the first shot, both off the line
+	/// of fire; the walk takes longer than the 2 s triggered action.
+	/// </summary>
+	static void Bomb (string name, GameObject members, Vector3 start) {
+		SphereCollider bomb = Make<SphereCollider>("BombTrigger", members);
+		bomb.isTrigger = true;
+		bomb.radius = 1f;
+		bomb.transform.position = start + new Vector3(30f, 0f, 30f);
+		bomb.gameObject.AddComponent<CheckBombTrigger>();
+		AIPlayerBehaviour carrier = Enemy(name, members, start + new Vector3(30f, 0f, 10f));
+		carrier.gameObject.tag = "AIPlayer";
+		carrier.gameObject.AddComponent<NavMeshAgent>();
+		carrier.target = bomb.transform;
+	}
+
+	static void Vehicle (GameObject env, Vector3 start) {
+		MilitaryVehicleBehaviour vehicle = Make<MilitaryVehicleBehaviour>("MilitaryVehicle", env);
+		vehicle.transform.position = start + new Vector3(-40f, 0f, 60f);
+		vehicle.gameObject.AddComponent<NavMeshAgent>();
+		vehicle.gameObject.AddComponent<AudioSource>();
+		vehicle.waypoints = new[] { Make("Waypoint1", env).transform, Make("Waypoint2", env).transform };
+		vehicle.waypoints[0].position = start + new Vector3(-40f, 0f, 80f);
+		vehicle.waypoints[1].position = start + new Vector3(0f, 0f, 80f);
+		vehicle.target = Make("VehicleTarget", env).transform;
+		vehicle.target.position = start + new Vector3(0f, 0f, 50f);
+		vehicle.wheels = new Transform[4];
+		for (int w = 0; w < 4; w++) {
+			vehicle.wheels[w] = Make("Wheel" + (w + 1), vehicle.gameObject).transform;
+		}
+		vehicle.rotSpd = 5f;
+	}
+
+	static AIPlayerBehaviour Enemy (string name, GameObject members, Vector3 position) {
+		GameObject enemy = Make(name, members);
+		enemy.transform.position = position;
+		enemy.AddComponent<Animator>();
+		enemy.AddComponent<AnimationBehaviour>();
+		enemy.AddComponent<SphereCollider>().radius = 1f;
+		return enemy.AddComponent<AIPlayerBehaviour>();
 	}
 }

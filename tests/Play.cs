@@ -34,7 +34,20 @@ public abstract class Play : IDisposable {
 		Program.Click(name);
 	}
 
+	/// <summary>Loads scene 2 with the mission index and waits until scene 3 runs its briefing.</summary>
+	protected static void StartMission (int index) {
+		GlobalInfo.MainGameInfo.currentMission = index;
+		Engine.Load(2);
+		Wait(0.2f);
+	}
+
+	protected static void StartPlay (int index) {
+		StartMission(index);
+		Click("OnSkip");
+	}
+
+	/// <summary>The active object of that name, or the last one made.</summary>
 	protected static GameObject Find (string name) {
-		return Engine.objects.Last(o => o.name == name);
+		return Engine.objects.Where(o => o.name == name).OrderBy(o => o.activeInHierarchy).Last();
 	}
 }

@@ -80,12 +80,12 @@ namespace UnityEngine {
 			List<Behaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.enabled).ToList();
 			foreach (Behaviour b in live.Where(b => !b.started)) {
 				b.started = true;
-				if (Call(b, "Start", null) is IEnumerator e) {
+				if (Call(b, "Start", null, out object result) && result is IEnumerator e) {
 					((MonoBehaviour)b).StartCoroutine(e);
 				}
 			}
 			foreach (Behaviour b in live.Where(b => b.enabled && b.gameObject.activeInHierarchy)) {
-				Call(b, "Update", null);
+				Call(b, "Update", null, out _);
 			}
 			Resume(false);
 			Resume(true);
@@ -108,7 +108,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Calls the method of that name, public or not, with the value if it takes one.</summary>
-		internal static object Call (Component c, string name, object value, bool[] found = null) {
+		internal static bool Call (Component c, string name, object value, out object result) {
 			System.Type type = c.GetType();
 			if (!methods.TryGetValue((type, name), out MethodInfo m)) {
 				for (System.Type t = type; t != null && m == null; t = t.BaseType) {
@@ -116,18 +116,16 @@ namespace UnityEngine {
 				}
 				methods[(type, name)] = m;
 			}
+			result = null;
 			if (m == null) {
-				return null;
-			}
-			if (found != null) {
-				found[0] = true;
+				return false;
 			}
 			try {
-				return m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { value });
+				result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { value });
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				return null;
 			}
+			return true;
 		}
 	}
 
@@ -218,7 +216,7 @@ namespace UnityEngine {
 		internal void Wake () {
 			foreach (Behaviour b in components.OfType<Behaviour>().Where(b => !b.awoken).ToList()) {
 				b.awoken = true;
-				Engine.Call(b, "Awake", null);
+				Engine.Call(b, "Awake", null, out _);
 			}
 		}
 
@@ -245,13 +243,13 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage (string methodName, object value, SendMessageOptions options) {
-			bool[] found = { false };
+			bool found = false;
 			if (activeInHierarchy) {
 				foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) {
-					Engine.Call(b, methodName, value, found);
+					found |= Engine.Call(b, methodName, value, out _);
 				}
 			}
-			if (!found[0] && options == SendMessageOptions.RequireReceiver) {
+			if (!found && options == SendMessageOptions.RequireReceiver) {
 				System.Console.WriteLine("SendMessage " + methodName + " has no receiver on " + name + "!");
 			}
 		}

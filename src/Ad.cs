@@ -17,6 +17,14 @@ public class Ad : MonoBehaviour
 		AppTrackerAndroid.loadModuleToCache("inapp");
 	}
 
+	void OnDestroy ()
+	{
+		AppTrackerAndroid.onModuleClosedEvent -= onModuleClosedEvent;
+		AppTrackerAndroid.onModuleFailedEvent -= onModuleFailedEvent;
+		AppTrackerAndroid.onModuleLoadedEvent -= onModuleLoadedEvent;
+		AppTrackerAndroid.onModuleCachedEvent -= onModuleCachedEvent;
+	}
+
 	void onModuleClosedEvent (string placement) {
 		print("onModuleClosed:" + placement);
 	}

@@ -10,6 +10,7 @@ public class AnimationBehaviour : MonoBehaviour {
 	Animator animator;
     bool isAction = false;
 	int state = -1;
+	int actionsRunning = 0;
 
 	void Awake()
 	{
@@ -30,8 +31,7 @@ public class AnimationBehaviour : MonoBehaviour {
 
 	public void OnReload()
 	{
-		// Reload and death skip the isAction check, so they can interrupt a running action; the
-		// earlier coroutine then finishes using this new state.
+		// Reload and death skip the isAction check, so they can interrupt a running action.
 		state = 8;
 		StartCoroutine(ActionDelay(0.5f));		
 	}
@@ -77,15 +77,17 @@ public class AnimationBehaviour : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets isAction for the delay, then clears the flag the action raised; for death and reload it
-	/// sets a flag true instead of clearing one.
+	/// Sets isAction until every running delay has passed, and after its own delay clears the flag
+	/// its action raised; for death and reload it sets a flag true instead of clearing one.
 	/// </summary>
 	IEnumerator ActionDelay(float delay)
 	{
+		int action = state;
         isAction = true;
+		actionsRunning++;
 		yield return new WaitForSeconds(delay);
 
-		switch(state)
+		switch(action)
 		{
 			case 0 ://walk
 				break;
@@ -115,7 +117,7 @@ public class AnimationBehaviour : MonoBehaviour {
 
         
 
-        isAction = false;
+        isAction = --actionsRunning > 0;
 
 	}
 }

@@ -14,6 +14,8 @@ public class GameManager : MonoBehaviour {
 	private int level_Enemy_Count = 0;
 	private bool briefFinishedFlag;
 	private bool briefingFlag;
+	private IEnumerator pauseDelay;
+	private IEnumerator resumeDelay;
 	
 	public GameObject adObject;
 	public Transform[] initPos;
@@ -246,7 +248,7 @@ public class GameManager : MonoBehaviour {
 			
 			// Shrinks the bar by the frame's share of the time left; with 60 s left and a 0.02 s
 			// frame it drops by 1/3000 of its fill.
-			fillAmount.fillAmount -= Time.deltaTime / GlobalInfo.MainGameInfo.gameTime;
+			fillAmount.fillAmount -= fillAmount.fillAmount * Time.deltaTime / GlobalInfo.MainGameInfo.gameTime;
 			
 			
 			// The second phase is activated every frame once the kill threshold is reached.
@@ -471,8 +473,13 @@ public class GameManager : MonoBehaviour {
 		backgroundPanel.GetComponent<TweenAlpha>().PlayForward();
 		pausePanel.SetActive(true);
 		pausePanel.GetComponent<TweenAlpha>().PlayForward();
+		// A resume's pending hide would take these panels away again.
+		if(resumeDelay != null){
+			StopCoroutine(resumeDelay);
+		}
 		// The delay lets the panel fade in before timeScale stops the game.
-		StartCoroutine(ActionDelay(0.5f));
+		pauseDelay = ActionDelay(0.5f);
+		StartCoroutine(pauseDelay);
 		
 	}
 	
@@ -485,14 +492,17 @@ public class GameManager : MonoBehaviour {
 	public void OnResumeButtonPressed () {
 		
 		AdmobAd.Instance().LoadInterstitialAd(false);
-		// timeScale has to be restored before the reverse fades and the delayed hide can run.
+		// timeScale has to be restored before the reverse fades and the delayed hide can run, and
+		// the pause's pending stop must not freeze the game again.
+		StopCoroutine(pauseDelay);
 		Time.timeScale = 1;
 		mainUIPanel.SetActive(true);
 		myTouchController.gameObject.SetActive(true);
 		GlobalInfo.MainGameInfo.pauseFlag = false;
 		backgroundPanel.GetComponent<TweenAlpha>().PlayReverse();
 		pausePanel.GetComponent<TweenAlpha>().PlayReverse();
-		StartCoroutine(ReverseActionDelay(1f));
+		resumeDelay = ReverseActionDelay(1f);
+		StartCoroutine(resumeDelay);
 		
 	}
 	

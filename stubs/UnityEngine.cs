@@ -53,8 +53,14 @@ namespace UnityEngine {
 			Time.timeScale = 1;
 		}
 
-		/// <summary>Unloads every object not kept by DontDestroyOnLoad and builds the scene.</summary>
+		/// <summary>
+		/// Unloads every object not kept by DontDestroyOnLoad, calling OnDestroy on each woken
+		/// behaviour, and builds the scene.
+		/// </summary>
 		public static void Load (int level) {
+			foreach (Behaviour b in objects.Where(o => !o.Root().kept).SelectMany(o => o.components.OfType<Behaviour>()).Where(b => b.awoken).ToList()) {
+				Call(b, "OnDestroy", null, out _);
+			}
 			objects.RemoveAll(o => !o.Root().kept);
 			routines.RemoveAll(r => !objects.Contains(r.owner.gameObject));
 			Application.loadedLevel = level;

@@ -4,7 +4,7 @@ using Xunit;
 public class AnimationTests : Play {
 
 	[Fact]
-	public void PickupBlocksWalkUntilItsDelayEndsAndDeathInterrupts () {
+	public void PickupBlocksWalkUntilItsDelayEndsAndReloadAndDeathInterrupt () {
 		GameObject man = new GameObject("Man");
 		Animator animator = man.AddComponent<Animator>();
 		AnimationBehaviour actions = man.AddComponent<AnimationBehaviour>();
@@ -17,6 +17,16 @@ public class AnimationTests : Play {
 		actions.OnWalk();
 		Assert.False(animator.GetBool("IsPickup"));
 		Assert.Equal(10f, animator.GetFloat("Speed"));
+
+		actions.OnTriggered();
+		actions.OnReload();
+		Wait(0.6f);
+		actions.OnRun();
+		Assert.False(animator.GetBool("IsRunFromWalk"));
+		Wait(1.5f);
+		Assert.False(animator.GetBool("IsTriggered"));
+		actions.OnRun();
+		Assert.True(animator.GetBool("IsRunFromWalk"));
 
 		actions.OnTriggered();
 		actions.OnDeath();

@@ -38,6 +38,8 @@ public class MissionTests : Play {
 		Assert.Equal(0.4f, Find("Health").GetComponent<UISlider>().value);
 		Assert.True(int.Parse(Text("Time")) < 120);
 		Assert.True(Find("Fill").GetComponent<UISprite>().fillAmount < 1f);
+		Wait(60f);
+		Assert.InRange(Find("Fill").GetComponent<UISprite>().fillAmount, MainGameInfo.gameTime / 120f - 0.01f, MainGameInfo.gameTime / 120f + 0.01f);
 	}
 
 	[Fact]
@@ -172,6 +174,16 @@ public class MissionTests : Play {
 		Assert.False(MainGameInfo.pauseFlag);
 		Assert.False(Find("PausePanel").activeSelf);
 		Assert.True(MainGameInfo.gameTime < left);
+
+		Engine.PressKey(KeyCode.Escape);
+		Wait(0.1f);
+		Engine.PressKey(KeyCode.Escape);
+		Wait(0.7f);
+		Assert.Equal(1f, Time.timeScale);
+		Engine.PressKey(KeyCode.Escape);
+		Wait(1f);
+		Assert.True(Find("PausePanel").activeSelf);
+		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]

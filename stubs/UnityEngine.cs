@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine, which cannot be had here: only the members that the game's
 // scripts, the host and the tests call. It keeps objects and components, runs Awake, Start,
-// Update and coroutines frame by frame, delivers messages, tests spheres for rays and triggers and
-// moves nav agents in straight lines. It draws nothing and plays no sound.
+// Update and coroutines frame by frame and OnDestroy at unload, delivers messages, tests spheres
+// for rays and triggers and moves nav agents in straight lines. It draws nothing and plays no
+// sound.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;

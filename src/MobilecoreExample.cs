@@ -77,7 +77,6 @@ public class MobilecoreExample : MonoBehaviour,  MobilecoreCallbackListener, Mob
 	
 	private void OnGUI() {
 		
-	    MobilecoreUserProperties ua; 
 	}
 	
 	

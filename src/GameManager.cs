@@ -316,7 +316,7 @@ public class GameManager : MonoBehaviour {
 			}
 			break;
 		case 5:
-			if(GlobalInfo.MainGameInfo.killedNumber == 1){
+			if(GlobalInfo.MainGameInfo.killedNumber == level_Enemy_Count){
 				missionSuccess = true;
 				GlobalInfo.MainGameInfo.levelCompleteFlag = true;
 			}
